@@ -1,0 +1,12 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public partial class CameraFlyScript : MonoBehaviour
+{
+    public CameraFlyScript() => Speed = 2;
+    /// <summary>
+    /// Moves along the camera's own forward axis at Speed units per second, starting at 2.
+    /// </summary>
+    public virtual void Update() => transform.Translate(Vector3.forward * Time.deltaTime * (float)Speed);
+}
