@@ -4,6 +4,7 @@ using UnityEngine;
 [Serializable]
 public partial class PuntoRegalo : MonoBehaviour
 {
+    public Quaternion rotation;
     public virtual void Start() => rotation = transform.rotation;
     public virtual void Update()
     {

@@ -4,6 +4,7 @@ using UnityEngine;
 [Serializable]
 public partial class SplashScreen : MonoBehaviour
 {
+    public GameObject balloonExplodes;
     public virtual void Start()
     {
     }
