@@ -37,7 +37,7 @@ public class GoogleGPGS
     /// <summary>Every call but sign-in needs a signed-in player.</summary>
     bool Can(string what)
     {
-        Say(signedIn ? what : what + " refused: not signed in");
+        Say(signedIn ? what : "refused, not signed in: " + what);
         return signedIn;
     }
 

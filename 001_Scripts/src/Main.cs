@@ -229,6 +229,8 @@ public class Main : MonoBehaviour
 	void DejarJuego(){
 
 			Debug.Log ("Entro en dejar juego");
+			// The leave prompt paused the game; the menu's clouds stop while the pause stays set.
+			Globals.pause = false;
 			GetComponent<AudioSource> ().PlayOneShot (botonClick, 1f);
 			SaveYouPoints ();
 	}
