@@ -121,6 +121,8 @@ public class Level1Tests : Play
         float y = text.position.y;
         Engine.Wait(1);
         Assert.Equal(y - 15, text.position.y, 1);
+        Engine.Wait(60);
+        Assert.False(text);
     }
 
     [Fact]

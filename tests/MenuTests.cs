@@ -26,6 +26,9 @@ public class MenuTests : Play
         Engine.Launch("Start_Screen");
         Assert.Equal("Jugar", TextOf("Button_play"));
         Assert.Equal("Política de privacidad", TextOf("Button_link_policy"));
+        CultureInfo.CurrentUICulture = new CultureInfo("fr-FR");
+        Engine.Launch("Start_Screen");
+        Assert.Equal("Play", TextOf("Button_play"));
     }
 
     [Fact]
