@@ -37,7 +37,7 @@ namespace UnityEngine
     }
 
     public enum RuntimePlatform { Android, IPhonePlayer, WP8Player, WindowsEditor, OSXEditor }
-    public enum SystemLanguage { English, French, German, Italian, Portuguese, Spanish, Unknown }
+    public enum SystemLanguage { English, French, Spanish, Unknown }
 
     public static class Application
     {

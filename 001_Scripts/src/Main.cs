@@ -229,7 +229,7 @@ public class Main : MonoBehaviour
 	void DejarJuego(){
 
 			Debug.Log ("Entro en dejar juego");
-			// The leave prompt paused the game; the menu's clouds stop while the pause stays set.
+			// Lifts the leave prompt's pause, which would otherwise stop the menu's clouds.
 			Globals.pause = false;
 			GetComponent<AudioSource> ().PlayOneShot (botonClick, 1f);
 			SaveYouPoints ();
