@@ -3,7 +3,8 @@ using System.Globalization;
 using UnityEngine;
 
 Scenes.Register();
-Engine.Launch(args.Length > 0 ? args[0] : "Splash");
+try { Engine.Launch(args.Length > 0 ? args[0] : "Splash"); }
+catch (ArgumentException e) { Console.WriteLine(e.Message + "; the scenes are Splash, Start_Screen, Level1 and GPGS_Test"); return 1; }
 for (string line; !Engine.Quitting && (line = Console.ReadLine()) != null;)
 {
     var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -17,7 +18,7 @@ for (string line; !Engine.Quitting && (line = Console.ReadLine()) != null;)
             case "key": Engine.Key(Enum.Parse<KeyCode>(words[1], true)); break;
             case "click": if (!Engine.Click(words[1])) Console.WriteLine("no active button named " + words[1]); break;
             case "look": Console.Write(Engine.Look()); break;
-            case "quit": return;
+            case "quit": return 0;
             default: throw new FormatException();
         }
     }
@@ -26,5 +27,7 @@ for (string line; !Engine.Quitting && (line = Console.ReadLine()) != null;)
         Console.WriteLine("commands: wait SECONDS | tap X Y | key Escape|Menu | click NAME | look | quit");
     }
 }
+
+return 0;
 
 static float Number(string text) => float.Parse(text, CultureInfo.InvariantCulture);
