@@ -4,7 +4,6 @@ using UnityEngine.UI;
 /// <summary>Level1, the game itself, played through taps, keys and button clicks.</summary>
 public class Level1Tests : Play
 {
-    static string Label(string name) => Find(name).GetComponent<Text>().text;
     static Animator Dialog => Find("Panel").GetComponent<Animator>();
 
     [Fact]
@@ -38,8 +37,8 @@ public class Level1Tests : Play
         int points = balloon.GetComponent<Globo>().punto;
         TapOn(balloon);
         Assert.False(balloon);
-        Assert.Equal("Score: " + points, Label("Score"));
-        Assert.Equal("Score: " + points, Label("Score_shadow"));
+        Assert.Equal("Score: " + points, TextOf("Score"));
+        Assert.Equal("Score: " + points, TextOf("Score_shadow"));
         Assert.Null(figure.parent);
         Assert.NotNull(Find("Explosion(Clone)"));
         float y = figure.position.y;
@@ -59,9 +58,9 @@ public class Level1Tests : Play
         Engine.Launch("Level1");
         Click("Positive_button");
         Engine.Wait(25);
-        Assert.Equal(Label("Score_lost"), Label("Score_lost_shadow"));
-        Assert.NotEqual("Lost: 0", Label("Score_lost"));
-        while (int.Parse(Label("Score_lost").Split(' ')[1]) < 50) Engine.Frame();
+        Assert.Equal(TextOf("Score_lost"), TextOf("Score_lost_shadow"));
+        Assert.NotEqual("Lost: 0", TextOf("Score_lost"));
+        while (int.Parse(TextOf("Score_lost").Split(' ')[1]) < 50) Engine.Frame();
         Engine.Frame();
         Assert.Equal("Game over", TextOf("Panel"));
         var balloon = Tagged("Globo")[0].transform;
@@ -114,7 +113,7 @@ public class Level1Tests : Play
         Assert.InRange(points, 5, 30);
         var text = gift.transform.Find("Puntos");
         TapOn(gift);
-        Assert.Equal("Score: " + points, Label("Score"));
+        Assert.Equal("Score: " + points, TextOf("Score"));
         Assert.Null(text.parent);
         Assert.True(text.gameObject.activeInHierarchy);
         Assert.Equal("+" + points, text.GetComponent<TextMesh>().text);
@@ -133,8 +132,8 @@ public class Level1Tests : Play
         Click("Positive_button");
         var panel = Find("Panel_level_up").GetComponent<Animator>();
         PopUntil(() => panel.GetBool("Show_new_level"));
-        Assert.Equal("Level 2", Label("Level"));
-        Assert.Equal("Level 2", Label("Level_shadow"));
+        Assert.Equal("Level 2", TextOf("Level"));
+        Assert.Equal("Level 2", TextOf("Level_shadow"));
         Assert.Equal(0, Globals.puntos_temp);
         Assert.Contains("GPGS: YOUR_ACHIEVEMENT_NEWBIE_ID incremented by 1 to 1", Said());
         Engine.Wait(0.7f);
