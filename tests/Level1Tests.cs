@@ -176,12 +176,14 @@ public class Level1Tests : Play
         Click("Button_sound");
         Assert.Equal(0, AudioListener.volume);
         Assert.Equal("sound_off", image.overrideSprite.name);
-        Assert.Equal("False", Prefs("Game_BalloonExplodes_State_Sound"));
         Said();
         Click("Positive_button");
         Assert.DoesNotContain("Sound:", Said());
         Click("Button_sound");
         Assert.Equal(1, AudioListener.volume);
         Assert.Equal("sound_on", image.overrideSprite.name);
+        Click("Button_sound");
+        Engine.Launch("Start_Screen");
+        Assert.Equal("Sound off", TextOf("Button_sound"));
     }
 }

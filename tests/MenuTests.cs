@@ -4,8 +4,6 @@ using UnityEngine;
 /// <summary>Splash and Start_Screen, from the start.</summary>
 public class MenuTests : Play
 {
-    const string Sound = "Game_BalloonExplodes_State_Sound", Connected = "Game_BalloonExplodes_Connected";
-
     [Fact]
     public void SplashBalloonRisesIntoStartScreenWhoseButtonsCarryTheirTexts()
     {
@@ -67,7 +65,9 @@ public class MenuTests : Play
         Click("Button_sign_in");
         Assert.Equal("Disconnected", TextOf("Button_sign_in"));
         Assert.False(GoogleGPGS.Instance().IsUserLoggedIn());
-        Assert.Equal("False", Prefs(Connected));
+        Engine.Key(KeyCode.Escape);
+        Engine.Launch("Start_Screen");
+        Assert.DoesNotContain("Authenticating on ini...", Said());
     }
 
     [Fact]
@@ -82,7 +82,8 @@ public class MenuTests : Play
         Assert.Equal("Sound off", TextOf("Button_sound"));
         Click("Button_sound");
         Assert.False(Find("Music").GetComponent<AudioSource>().mute);
-        Assert.Equal("True", Prefs(Sound));
+        Engine.Launch("Start_Screen");
+        Assert.Equal("Sound on", TextOf("Button_sound"));
         Click("Button_sound");
         Click("Button_play");
         Assert.Equal(0, AudioListener.volume);
@@ -98,7 +99,7 @@ public class MenuTests : Play
         Assert.True(Engine.Quitting);
         Assert.Contains("GPGS: score 37 submitted to YOUR_LEADERBOARD_RANKING_POINTS_ID", Said());
         Engine.Launch("Start_Screen");
-        Assert.Equal("True", Prefs(Connected));
+        Assert.Contains("Authenticating on ini...", Said());
     }
 
     [Fact]

@@ -30,7 +30,6 @@ public abstract class Play : IDisposable
         return said;
     }
 
-    protected static string Prefs(string key) => PlayerPrefs.GetString(key);
     protected static GameObject Find(string name) => GameObject.Find(name);
     protected static string TextOf(string name) => Find(name).GetComponentInChildren<Text>().text;
     protected static GameObject[] Tagged(string tag) => GameObject.FindGameObjectsWithTag(tag);
