@@ -109,7 +109,7 @@ public static class Scenes
         Solid(figure, 40, 50, "Cuerpo");
         figure.AddComponent<Animator>();
         figure.AddComponent<AudioSource>();
-        figure.AddComponent<DestruirMarcianoFuera>();
+        figure.AddComponent<DestruirMarcianoFuera>().paraguasSound = Clip("paraguas");
         Make("Paraguas", 0, -40, 0, figure.transform).SetActive(false);
         return balloon;
     }

@@ -45,7 +45,7 @@ public class Level1Tests : Play
         Engine.Wait(0.6f);
         Assert.True(figure.Find("Paraguas").gameObject.activeInHierarchy);
         Assert.True(figure.position.y < y);
-        Said();
+        Assert.Contains("Sound: paraguas", Said());
         TapOn(figure.gameObject);
         Assert.Matches("^Sound: sonido[1-4]\n$", Said());
         Engine.Wait(0.5f);

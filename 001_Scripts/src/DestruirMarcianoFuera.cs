@@ -3,7 +3,7 @@ using UnityEngine;
 public class DestruirMarcianoFuera : MonoBehaviour {
 	private Main main;
 	private GameObject paraguas;
-	private AudioClip paraguasSound;
+	public AudioClip paraguasSound;
 	Material[] materiales;
 
 	float time=-1;
