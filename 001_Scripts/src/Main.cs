@@ -537,9 +537,9 @@ public class Main : MonoBehaviour
 					regalo=null;
 					if (puntaje < 0) {
 						
-						puntaje=Mathf.Abs(puntaje);
+						int perdida=Mathf.Abs(puntaje);
 						// Negative gifts clamp the score at 0. With 3 points, a -5 gift gives 0.
-						Globals.puntos = puntaje>=Globals.puntos ? 0: (Globals.puntos-puntaje);
+						Globals.puntos = perdida>=Globals.puntos ? 0: (Globals.puntos-perdida);
 						score_text.text = str.GetString("score")+": "+Globals.puntos;
 						score_shadow_text.text = str.GetString("score")+": "+Globals.puntos;
 					} else {
