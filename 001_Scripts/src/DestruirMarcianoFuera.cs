@@ -18,9 +18,8 @@ public class DestruirMarcianoFuera : MonoBehaviour {
 		colores [4] = Color.yellow;
 		GameObject nene = transform.gameObject;
 		Material material = getMaterialByName ("Cuerpo", nene);
-		// Random.Range(4,0) with ints picks a number from 1 to 4, so index 0 (blue) and index 5
-		// (never set) are never used.
-		material.SetColor("_Color",colores[Random.Range(4,0)]);
+		// Picks one of the five colours set above; index 5 is never set.
+		material.SetColor("_Color",colores[Random.Range(0,5)]);
 
 		paraguas = transform.Find("Paraguas").gameObject;
 	}
