@@ -71,8 +71,8 @@ public class Alert_dialog_cookie : MonoBehaviour {
 		foreach (XmlNode lang in langs) 
 		{
 			XmlNodeList langInfos = lang.ChildNodes;
-			bool enEn=false;
-			bool spEs=false;
+			bool eng=false;
+			bool spec=false;
 			foreach(XmlNode langInfo in langInfos)
 			{
 				// The Name child must come before the strings; any child that comes before Name in
@@ -81,23 +81,23 @@ public class Alert_dialog_cookie : MonoBehaviour {
 				{
 					if(langInfo.InnerText == "English" )
 					{
-						enEn = true;
+						eng = true;
 						count++;
 					}
 					else if(langInfo.InnerText == ""+Application.systemLanguage)
 					{
-						spEs = true;
+						spec = true;
 						count++;
 					}
 				}
-				else if(enEn)
+				else if(eng)
 				{
 					// When a key repeats, the first value is kept.
 					if (!stringsEng.ContainsKey(langInfo.Name)) 
 					{
 						stringsEng.Add(langInfo.Name,langInfo.InnerText);
 					}
-				}else if(spEs)
+				}else if(spec)
 				{
 					if (!stringsSpec.ContainsKey(langInfo.Name)) 
 					{
@@ -109,7 +109,7 @@ public class Alert_dialog_cookie : MonoBehaviour {
 			// device, English counts only once, so the scan runs over every block.
 			if(count==maxLangs)
 				break;
-			enEn=false;spEs=false;
+			eng=false;spec=false;
 		}	
 		// Keeps only one table: the device language if it has any strings, otherwise English.
 		// GetString relies on the other table being null.

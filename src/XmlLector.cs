@@ -32,48 +32,48 @@ public class XmlLector : MonoBehaviour {
 		// A null resolver keeps the parser from loading external DTDs or entities.
 		xmlDoc.XmlResolver = null;
 		xmlDoc.LoadXml (strings.text);
-		XmlNodeList l = xmlDoc.GetElementsByTagName ("language");
+		XmlNodeList langs = xmlDoc.GetElementsByTagName ("language");
 		
-		int cont = 0;
+		int count = 0;
 		//Buscamos las int|string que queremos
-		foreach (XmlNode l2 in l) {
+		foreach (XmlNode lang in langs) {
 			
-			XmlNodeList l3 = l2.ChildNodes;
+			XmlNodeList langInfos = lang.ChildNodes;
 			bool eng = false;
 			bool spec = false;
-			foreach (XmlNode l4 in l3) {
+			foreach (XmlNode langInfo in langInfos) {
 				
 				
 				// The Name child must come before the strings of a language; nodes that come
 				// earlier are skipped.
-				if (l4.Name == "Name") {
+				if (langInfo.Name == "Name") {
 					//Si es el idioma de inglés
-					if (l4.InnerText == "English") {
+					if (langInfo.InnerText == "English") {
 						eng = true;
-						cont++;
+						count++;
 					}
 					//Si es el idioma del sistema
-					else if (l4.InnerText == "" + Application.systemLanguage) {
+					else if (langInfo.InnerText == "" + Application.systemLanguage) {
 						spec = true;
-						cont++;
+						count++;
 					}
 				}else{
 					if(eng){
-						if (!stringsEng.ContainsKey (l4.Name)) {
-							stringsEng.Add (l4.Name, l4.InnerText);
+						if (!stringsEng.ContainsKey (langInfo.Name)) {
+							stringsEng.Add (langInfo.Name, langInfo.InnerText);
 						}
 					}
 					else if(spec){
-						if (!stringsSpec.ContainsKey (l4.Name)) {
+						if (!stringsSpec.ContainsKey (langInfo.Name)) {
 							// When a key appears twice, the first value wins.
-							stringsSpec.Add (l4.Name, l4.InnerText);
+							stringsSpec.Add (langInfo.Name, langInfo.InnerText);
 						}
 					}
 				}
 			}
 			
 			// Stops scanning once both English and the system language are found.
-			if(cont == maxLangs){
+			if(count == maxLangs){
 				break;
 			}
 			eng = false;
