@@ -512,13 +512,13 @@ public class Main : MonoBehaviour
 					Instantiate (explotar, new Vector3 (hit.transform.GetComponent<Renderer> ().bounds.center.x, hit.transform.GetComponent<Renderer> ().bounds.max.y-5, hit.transform.GetComponent<Renderer> ().bounds.center.z), explotar.transform.rotation);
 					// The first child is detached before the balloon is destroyed, so it survives
 					// and plays its falling animation.
-					Transform explosionPos = hit.transform.GetChild(0);
-					explosionPos.GetComponent<Animator> ().SetBool ("Cayendo",true);
+					Transform marciano = hit.transform.GetChild(0);
+					marciano.GetComponent<Animator> ().SetBool ("Cayendo",true);
 					GetComponent<AudioSource>().PlayOneShot(grito, 0.5f);
-					explosionPos.parent = null;
+					marciano.parent = null;
 					globoScript.pulsado=true;
 					DestroyImmediate (hit.transform.gameObject);
-					explosionPos=null;
+					marciano=null;
 				} else if (hit.transform.tag == "Mascota") {
 				
 					// The integer range picks one of sonidos 0 to 3, so the array needs at least
