@@ -296,7 +296,7 @@ public class Main : MonoBehaviour
 						GameObject g = Instantiate (prefabGlobo, Camera.main.ScreenToWorldPoint (new Vector3 (UnityEngine.Random.Range (prefabGlobo.GetComponent<Renderer> ().bounds.size.x, Screen.width - prefabGlobo.GetComponent<Renderer> ().bounds.size.x - 10), -100, UnityEngine.Random.Range (100, 120))), prefabGlobo.transform.rotation) as GameObject;
 					
 					
-						g.GetComponent<Renderer> ().materials [0].SetColor ("_Color", colores [UnityEngine.Random.Range (0, 6)]);
+						g.GetComponent<Renderer> ().materials [0].SetColor ("_Color", colores [UnityEngine.Random.Range (0, colores.Length)]);
 					
 						g=null;
 				
