@@ -9,5 +9,5 @@ public partial class CameraFlyScript : MonoBehaviour
     /// <summary>
     /// Moves along the camera's own forward axis at Speed units per second, starting at 2.
     /// </summary>
-    public virtual void Update() => transform.Translate(Vector3.forward * Time.deltaTime * (float)Speed);
+    public virtual void Update() => transform.Translate(Vector3.forward * Time.deltaTime * Speed);
 }

@@ -34,7 +34,7 @@ public class Sound : MonoBehaviour {
         sound_button.image.overrideSprite = sound_temp_texture;
         
         ActivarDesactivarSonidos(sound);
-        button_sound_rect = new Rect((float)(Screen.width -s_button), (float)(0), (float)(s_button), (float)(s_button));
+        button_sound_rect = new Rect(Screen.width -s_button, 0, s_button, s_button);
         wp8 = Application.platform.Equals(RuntimePlatform.WP8Player);
         iphone = Application.platform.Equals(RuntimePlatform.IPhonePlayer);
        
