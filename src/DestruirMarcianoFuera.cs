@@ -16,8 +16,7 @@ public class DestruirMarcianoFuera : MonoBehaviour {
 		colores [2] = Color.green;
 		colores [3] = Color.magenta;
 		colores [4] = Color.yellow;
-		GameObject nene = transform.gameObject;
-		Material material = getMaterialByName ("Cuerpo", nene);
+		Material material = getMaterialByName ("Cuerpo", gameObject);
 		// Picks one of the five colours set above; index 5 is never set.
 		material.SetColor("_Color",colores[Random.Range(0,5)]);
 

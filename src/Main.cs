@@ -237,10 +237,8 @@ public class Main : MonoBehaviour
 	
 	private string SubStringCustom(string st, string a1, string a2){
 		
-		string _s = st.Substring (st.IndexOf(a1) + a1.Length); 
-		string _d = _s.Substring(0, _s.IndexOf (a2)); //Primer caracter de escape del ultimo
-		
-		return _d;
+		string resto = st.Substring (st.IndexOf(a1) + a1.Length); 
+		return resto.Substring(0, resto.IndexOf (a2)); //Primer caracter de escape del ultimo
 		
 	}
 

@@ -161,9 +161,8 @@ public class Start_Screen : MonoBehaviour {
     string SubStringCustom(string st, string a1,string a2){
         // Returns the text between the first a1 and the next a2, e.g. "x=[12]" with "[" and "]"
         // gives "12". It throws if either marker is missing.
-        string num_mas = st.Substring(st.IndexOf(a1)+a1.Length);
-        string str2  = num_mas.Substring(0, num_mas.IndexOf(a2));
-        return str2;
+        string resto = st.Substring(st.IndexOf(a1)+a1.Length);
+        return resto.Substring(0, resto.IndexOf(a2));
     }
     void Update(){
         if(Input.GetKeyDown(KeyCode.Escape)){
